@@ -13,6 +13,10 @@ namespace UnityEngine
     public static class Engine
     {
         public static List<GameObject> Objects = new List<GameObject>();
+        /// <summary>
+        /// The script execution order: scripts with a higher number run later; the others are 0.
+        /// </summary>
+        public static Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>();
 
         public static void Frame(float deltaTime)
         {
@@ -24,19 +28,17 @@ namespace UnityEngine
                 SceneManagement.SceneManager.scenes[SceneManagement.SceneManager.loaded]();
             }
             Time.deltaTime = deltaTime;
-            foreach (Component component in Objects.Where(o => o.activeSelf).SelectMany(o => o.components).Where(c => !c.started).ToList())
+            List<Component> components = Objects.Where(o => o.activeSelf).SelectMany(o => o.components).OrderBy(c => ExecutionOrder.GetValueOrDefault(c.GetType())).ToList();
+            foreach (Component component in components.Where(c => !c.started))
             {
                 component.started = true;
                 Call(component, "Start");
             }
-            foreach (GameObject obj in Objects.ToList())
+            foreach (Component component in components)
             {
-                foreach (Component component in obj.components.ToList())
+                if (component.gameObject.activeSelf && Objects.Contains(component.gameObject))
                 {
-                    if (obj.activeSelf && Objects.Contains(obj))
-                    {
-                        Call(component, "Update");
-                    }
+                    Call(component, "Update");
                 }
             }
         }
@@ -172,6 +174,7 @@ namespace UnityEngine
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
         public override bool Equals(object other) => other is Vector3 v && this == v;
         public override int GetHashCode() => (x, y, z).GetHashCode();
+        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Quaternion
