@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -20,12 +21,12 @@ namespace UnityEngine
 
         public static void Frame(float deltaTime)
         {
-            if (SceneManagement.SceneManager.requested != null)
+            if (SceneManager.requested != null)
             {
                 Objects.Clear();
-                SceneManagement.SceneManager.loaded = SceneManagement.SceneManager.requested;
-                SceneManagement.SceneManager.requested = null;
-                SceneManagement.SceneManager.scenes[SceneManagement.SceneManager.loaded]();
+                SceneManager.loaded = SceneManager.requested;
+                SceneManager.requested = null;
+                SceneManager.scenes[SceneManager.loaded]();
             }
             Time.deltaTime = deltaTime;
             List<Component> components = Objects.Where(o => o.activeSelf).SelectMany(o => o.components).OrderBy(c => ExecutionOrder.GetValueOrDefault(c.GetType())).ToList();
