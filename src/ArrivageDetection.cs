@@ -15,6 +15,10 @@ public class ArrivageDetection : MonoBehaviour
         }
         EnnemyContent.ArrivageList.Add(this);
     }
+    void OnDestroy()
+    {
+        EnnemyContent.ArrivageList.Remove(this);
+    }
     void Update()
     {
     

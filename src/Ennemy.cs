@@ -88,7 +88,7 @@ public class Ennemy : MonoBehaviour
             if (this.transform.position != destination.transform.position && enable == true )
             {
                 int lastdistance = distance;
-                gameObject.transform.Translate(direction * Time.deltaTime);
+                gameObject.transform.Translate(direction * Time.deltaTime, Space.World);
                                 distance = (int)(destination.transform.position.x - this.transform.position.x);
                 if (distance < 0)
                 {

@@ -45,11 +45,16 @@ public class EnnemyContent : MonoBehaviour
     
     void SpawnEnnemy()
     {
+        // A template that was shot is gone, and nothing is spawned in its turn.
+        if (EnnemySelected == null)
+        {
+            return;
+        }
         // Needs at least one SpawnDetection and one ArrivageDetection in the scene, or indexing
         // fails.
         SpawnDetection ptProche = Spawnlist[Random.Range(0, Spawnlist.Count)];
-        // The clone is parented under the template it was copied from.
-        GameObject newobj = Instantiate(EnnemySelected, ptProche.transform.position, ptProche.transform.rotation, EnnemySelected.transform);
+        // The clone is parented beside the template it was copied from, so it outlives it.
+        GameObject newobj = Instantiate(EnnemySelected, ptProche.transform.position, ptProche.transform.rotation, EnnemySelected.transform.parent);
         newobj.SetActive(true);
         newobj.GetComponent<Ennemy>().destination = ArrivageList[Random.Range(0, ArrivageList.Count)].transform;
         newobj.GetComponent<Ennemy>().activate = true;

@@ -15,6 +15,10 @@ public class SpawnDetection : MonoBehaviour
         }
         EnnemyContent.Spawnlist.Add(this);
     }
+    void OnDestroy()
+    {
+        EnnemyContent.Spawnlist.Remove(this);
+    }
     void Update()
     {
     

@@ -62,6 +62,8 @@ public class GameTests
     public void FirstEnemySpawnsWithin180FramesAtASpawnPoint()
     {
         Load("MainScene");
+        Load("MainScene");
+        Assert.Equal((2, 2), (EnnemyContent.Spawnlist.Count, EnnemyContent.ArrivageList.Count));
         Ennemy enemy = FirstSpawned(out int frames);
         Assert.Contains(enemy.transform.position, Engine.Objects.Where(o => o.GetComponent<SpawnDetection>() != null).Select(o => o.transform.position));
         Assert.NotNull(enemy.destination.GetComponent<ArrivageDetection>());

@@ -1,5 +1,6 @@
 // A stand-in for the Unity engine that renders and plays nothing: it holds the loaded scene's
-// objects, calls the scripts' Awake, Start and Update, and loads scenes built in code.
+// objects, calls the scripts' Awake, Start, Update and OnDestroy (at a scene's unload), and loads
+// scenes built in code.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +24,10 @@ namespace UnityEngine
         {
             if (SceneManager.requested != null)
             {
+                foreach (Component component in Objects.SelectMany(o => o.components))
+                {
+                    Call(component, "OnDestroy");
+                }
                 Objects.Clear();
                 SceneManager.loaded = SceneManager.requested;
                 SceneManager.requested = null;
@@ -140,8 +145,9 @@ namespace UnityEngine
     {
         public Vector3 position;
         public Quaternion rotation;
+        public Transform parent;
 
-        public void Translate(Vector3 translation)
+        public void Translate(Vector3 translation, Space relativeTo)
         {
             position = new Vector3(position.x + translation.x, position.y + translation.y, position.z + translation.z);
         }
@@ -176,6 +182,11 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Vector3 v && this == v;
         public override int GetHashCode() => (x, y, z).GetHashCode();
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
+    }
+
+    public enum Space
+    {
+        World
     }
 
     public struct Quaternion
