@@ -52,9 +52,9 @@ public class EnnemyContent : MonoBehaviour
         }
         // Needs at least one SpawnDetection and one ArrivageDetection in the scene, or indexing
         // fails.
-        SpawnDetection ptProche = Spawnlist[Random.Range(0, Spawnlist.Count)];
+        SpawnDetection spawnPoint = Spawnlist[Random.Range(0, Spawnlist.Count)];
         // The clone is parented beside the template it was copied from, so it outlives it.
-        GameObject newobj = Instantiate(EnnemySelected, ptProche.transform.position, ptProche.transform.rotation, EnnemySelected.transform.parent);
+        GameObject newobj = Instantiate(EnnemySelected, spawnPoint.transform.position, spawnPoint.transform.rotation, EnnemySelected.transform.parent);
         newobj.SetActive(true);
         newobj.GetComponent<Ennemy>().destination = ArrivageList[Random.Range(0, ArrivageList.Count)].transform;
         newobj.GetComponent<Ennemy>().activate = true;
